@@ -1,0 +1,86 @@
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security.Permissions;
+
+public class QPRCLASS	// print-resolved-funcprototype: QPR
+{
+	private static System.Reflection.MethodInfo mymethod = null;
+	private static System.Type mytype2 = null;
+	private static System.Reflection.FieldInfo myfield = null;
+	private static System.Reflection.FieldInfo myfield2 = null;
+
+	[DllImport("qprreg", EntryPoint = "QPR", CallingConvention = CallingConvention.Cdecl)]
+		public static extern int qprreg([MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray)]
+	  [In()] short[] pfunc,[In()] IntPtr pparm);
+
+	[DllImport("qprreg64", EntryPoint = "QPR", CallingConvention = CallingConvention.Cdecl)]
+	public static extern int qprreg64([MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray)]
+  [In()] short[] pfunc,[In()] IntPtr pparm);
+
+	public static void FUNC(short func, int parm)
+	{
+		{
+			short[] pfunc = new short[1];
+			pfunc[0] = func;
+
+			Type mytype;
+			Object deref;
+			Object myblock;
+			Object myoffset;
+			uint itest;
+			// initialize call to set unnamed parameter to parameter
+			// find location of hPointerManger -- find Fujitsu.COBOL.dll
+			if (mymethod == null)
+			{
+
+				System.AppDomain theappdom = System.AppDomain.CurrentDomain;
+
+				System.Reflection.Assembly[] theassys = theappdom.GetAssemblies();
+				int thede;
+
+				for (thede = 0; thede < theassys.Length; thede++)
+					if (theassys[thede].FullName.Contains("Fujitsu.COBOL,"))
+						break;
+
+				mytype = theassys[thede].GetType("Fujitsu.COBOL.Runtime.OmeLib.hPointerManager");
+				mymethod = mytype.GetMethod("hPointerToCOBOLData");
+			}
+			Object[] objArray = new Object[1];
+			itest = ((uint)parm);
+
+			objArray[0] = itest;
+
+			deref = (mymethod).Invoke(null, objArray);
+
+			// initialize reflect out
+			if (mytype2 == null)
+			{
+				mytype2 = deref.GetType();
+				myfield = mytype2.GetField("Block");
+				myfield2 = mytype2.GetField("Offset");
+			}
+
+			// get blockname
+			myblock = myfield.GetValue(deref);
+			// get offset
+			myoffset = myfield2.GetValue(deref);
+
+			System.Runtime.InteropServices.GCHandle ParmBuffer;
+
+			ParmBuffer = System.Runtime.InteropServices.GCHandle.Alloc(myblock, System.Runtime.InteropServices.GCHandleType.Pinned);
+
+			IntPtr pparm = new IntPtr(ParmBuffer.AddrOfPinnedObject().ToInt64() + (int)myoffset);
+
+			// call the function
+			if (System.IntPtr.Size == 8) // 64 bits
+				qprreg64(pfunc, pparm);
+			else			     // 32 bits
+				qprreg(pfunc, pparm);
+
+			// free pinned block
+			ParmBuffer.Free();
+		}
+	}
+}
