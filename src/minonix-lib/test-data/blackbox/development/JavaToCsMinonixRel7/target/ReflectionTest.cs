@@ -29,7 +29,6 @@ public class QPRCLASS	// print-resolved-funcprototype: QPR
 			Object deref;
 			Object myblock;
 			Object myoffset;
-			uint itest;
 			// initialize call to set unnamed parameter to parameter
 			// find location of hPointerManger -- find Fujitsu.COBOL.dll
 			if (mymethod == null)
@@ -48,11 +47,9 @@ public class QPRCLASS	// print-resolved-funcprototype: QPR
 				mymethod = mytype.GetMethod("hPointerToCOBOLData");
 			}
 			Object[] objArray = new Object[1];
-			itest = ((uint)parm);
+			objArray[0] = (uint)parm;
 
-			objArray[0] = itest;
-
-			deref = (mymethod).Invoke(null, objArray);
+			deref = mymethod.Invoke(null, objArray);
 
 			// initialize reflect out
 			if (mytype2 == null)
