@@ -37,13 +37,13 @@ public class QPRCLASS	// print-resolved-funcprototype: QPR
 				System.AppDomain theappdom = System.AppDomain.CurrentDomain;
 
 				System.Reflection.Assembly[] theassys = theappdom.GetAssemblies();
-				int thede;
+				int index;
 
-				for (thede = 0; thede < theassys.Length; thede++)
-					if (theassys[thede].FullName.Contains("Fujitsu.COBOL,"))
+				for (index = 0; index < theassys.Length; index++)
+					if (theassys[index].FullName.Contains("Fujitsu.COBOL,"))
 						break;
 
-				mytype = theassys[thede].GetType("Fujitsu.COBOL.Runtime.OmeLib.hPointerManager");
+				mytype = theassys[index].GetType("Fujitsu.COBOL.Runtime.OmeLib.hPointerManager");
 				mymethod = mytype.GetMethod("hPointerToCOBOLData");
 			}
 			Object[] objArray = new Object[1];
