@@ -7,9 +7,9 @@ using System.Security.Permissions;
 public class QPRCLASS	// print-resolved-funcprototype: QPR
 {
 	private static System.Reflection.MethodInfo mymethod = null;
-	private static System.Type mytype2 = null;
-	private static System.Reflection.FieldInfo myfield = null;
-	private static System.Reflection.FieldInfo myfield2 = null;
+	private static System.Type mydatatype = null;
+	private static System.Reflection.FieldInfo myblockfield = null;
+	private static System.Reflection.FieldInfo myoffsetfield = null;
 
 	[DllImport("qprreg", EntryPoint = "QPR", CallingConvention = CallingConvention.Cdecl)]
 		public static extern int qprreg([MarshalAs(System.Runtime.InteropServices.UnmanagedType.LPArray)]
@@ -52,17 +52,17 @@ public class QPRCLASS	// print-resolved-funcprototype: QPR
 			deref = mymethod.Invoke(null, objArray);
 
 			// initialize reflect out
-			if (mytype2 == null)
+			if (mydatatype == null)
 			{
-				mytype2 = deref.GetType();
-				myfield = mytype2.GetField("Block");
-				myfield2 = mytype2.GetField("Offset");
+				mydatatype = deref.GetType();
+				myblockfield = mydatatype.GetField("Block");
+				myoffsetfield = mydatatype.GetField("Offset");
 			}
 
 			// get blockname
-			myblock = myfield.GetValue(deref);
+			myblock = myblockfield.GetValue(deref);
 			// get offset
-			myoffset = myfield2.GetValue(deref);
+			myoffset = myoffsetfield.GetValue(deref);
 
 			System.Runtime.InteropServices.GCHandle ParmBuffer;
 
